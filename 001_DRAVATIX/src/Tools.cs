@@ -1,0 +1,62 @@
+using System;
+using SQLite;
+
+namespace DRAVATIX
+{
+  public class Tools
+  {
+
+      /// <summary>
+      /// Turns "&lt;br&gt;" markers from resources into line breaks; a null input throws.
+      /// </summary>
+      public static string FormatResourceString(string originalString)
+      {
+          var newString = originalString.Replace("<br>", "\n");
+          return newString;
+      }
+// Checkt ob der String ein Datum ist
+      public static bool isDateTime(string wert)
+      {
+
+
+          // Parses with the current culture; null yields DateTime.MinValue and so counts as a
+          // date.
+          try
+          {
+              var test = Convert.ToDateTime(wert);
+
+
+              return true;
+
+          }
+          catch (Exception)
+          {
+
+              return false;
+          }
+      }
+
+
+        // Checkt of der String eine Integerzahl ist
+      public static bool isInt(string wert)
+      {
+
+
+          try
+          {
+              // Null converts to 0 and counts as an integer; overflow or a non-numeric value
+              // returns false.
+              var test = Convert.ToInt32(wert);
+
+
+              return true;
+
+          }
+          catch (Exception e)
+          {
+              e.ToString();
+              return false;
+          }
+      }
+  }
+}

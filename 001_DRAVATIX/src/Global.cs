@@ -137,7 +137,7 @@ namespace DRAVATIX
 			Setters =
 			{
 				new Setter {Property = Layout.PaddingProperty, Value = getErgebnisBoxInfoPadding()},
-				new Setter {Property = VisualElement.MarginProperty, Value = getErgebnisBoxInfoMargin()},
+				new Setter {Property = View.MarginProperty, Value = getErgebnisBoxInfoMargin()},
 				new Setter {Property = VisualElement.BackgroundColorProperty, Value = GrauTon},
 			}
 		};
@@ -149,7 +149,7 @@ namespace DRAVATIX
 			Setters =
 			{
 				new Setter {Property = Layout.PaddingProperty, Value = new Thickness(5,10)},
-				new Setter {Property = VisualElement.MarginProperty, Value = getErgebnisBoxInfoMargin()},
+				new Setter {Property = View.MarginProperty, Value = getErgebnisBoxInfoMargin()},
 				new Setter {Property = VisualElement.BackgroundColorProperty, Value = GrauTon},
 			}
 		};
@@ -160,7 +160,7 @@ namespace DRAVATIX
 		{
 			Setters =
 			{
-				new Setter {Property = VisualElement.MarginProperty, Value = getTarifBoxInfoMargin()},
+				new Setter {Property = View.MarginProperty, Value = getTarifBoxInfoMargin()},
 				new Setter {Property = VisualElement.BackgroundColorProperty, Value = GrauTon},
 			}
 		};

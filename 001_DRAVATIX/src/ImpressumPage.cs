@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using DRAVATIX.Data;
 using SQLite;
-using DRAVATIX.Netzwerk;
 using DRAVATIX.Resources;
 
 namespace DRAVATIX

@@ -3,7 +3,7 @@ using SQLite;
 
 namespace DRAVATIX
 {
-  public class Tools
+  public static class Tools
   {
 
       /// <summary>
@@ -38,7 +38,7 @@ namespace DRAVATIX
 
 
         // Checkt of der String eine Integerzahl ist
-      public static bool isInt(string wert)
+      public static bool isInt(this string wert)
       {
 
 

@@ -7,7 +7,7 @@ using DRAVATIX.Droid;
 using Android.Content;
 using Android.Views;
 
-[assembly: ExportRenderer(typeof(HyperLinkLabel), typeof(HyperLinkLabelRenderer))]
+[assembly: ExportRenderer(typeof(DRAVATIX.HyperLinkLabel), typeof(HyperLinkLabelRenderer))]
 namespace DRAVATIX.Droid
 {
     /// <summary>

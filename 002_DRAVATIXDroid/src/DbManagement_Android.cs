@@ -7,6 +7,8 @@ using System.Net;
 using DecaTec.WebDav;
 using Plugin.Connectivity;
 
+[assembly: Xamarin.Forms.Dependency(typeof(DRAVATIX.Droid.DbManagement_Android))]
+
 namespace DRAVATIX.Droid
 {
     /// <summary>

@@ -25,6 +25,7 @@ namespace DRAVATIX.Droid
             base.OnCreate(bundle);      
 
             global::Xamarin.Forms.Forms.Init(this, bundle);
+            global::Xamarin.FormsMaps.Init(this, bundle);
             LoadApplication(new App());
         }
     }

@@ -7,6 +7,7 @@ namespace DRAVATIX
 	/// </summary>
 	public class HaltestellenNrLive
 	{
+		[Column("haltestellennrlive")]
 		public string haltestellenNr { get; set; }
 	}
 }

@@ -245,7 +245,7 @@ namespace Stubs
             var renderer = (IVisualElementRenderer)Create(type);
             renderer.SetElement(view);
             var native = (Android.Widget.TextView)renderer.View;
-            return native.AutoLinkMask == 0 ? native.Text : native.Text + "\n(" + native.AutoLinkMask + " are links)";
+            return native.AutoLinkMask == 0 ? native.Text : native.Text + "\n(links: " + native.AutoLinkMask + ")";
         }
 
         string CellText(Cell cell, ListView list)

@@ -8,6 +8,8 @@ using View = Android.Views.View;
 using ListView = Android.Widget.ListView;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportCell(typeof(TextCell), typeof(DRAVATIX.Droid.MyTextCellRenderer))]
+
 namespace DRAVATIX.Droid
 {
     public class MyTextCellRenderer:TextCellRenderer

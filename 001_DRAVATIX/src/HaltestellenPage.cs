@@ -26,11 +26,6 @@ namespace DRAVATIX
             ToolbarItem t = new ToolbarItem { Icon = "headericon.png", Priority = 0, Order = ToolbarItemOrder.Primary };
             ToolbarItems.Add(t);
 
-            // async void and not awaited: the constructor goes on at once, so myPos can still be
-            // the default Position while the map is centred, the pin is set and the stops are
-            // searched. The position set later is not used by anything shown here.
-            getAktPos();
-
             map = new Map
             {
                 IsShowingUser = true,
@@ -38,6 +33,22 @@ namespace DRAVATIX
                 WidthRequest = 960,
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
+
+            StackLayout stack = new StackLayout { Spacing = 0 };
+            stack.Children.Add(map);
+            this.Content = stack;
+
+            // async void: the map is centred, the pin is set and the stops are searched once the
+            // geolocator has answered, whether at once or later.
+            getAktPos();
+        }
+
+        async void getAktPos()
+        {
+            var posi = await CrossGeolocator.Current.GetLastKnownLocationAsync();
+            // No last known location leaves myPos unchanged.
+            if (posi != null)
+                myPos = new Position(posi.Latitude, posi.Longitude);
 
             // Move to Location
             map.MoveToRegion(MapSpan.FromCenterAndRadius(myPos, Distance.FromKilometers(umkreis)));
@@ -60,19 +71,6 @@ namespace DRAVATIX
                     Label = akt.haltestellenname,
                 });                 
             }
-
-            StackLayout stack = new StackLayout { Spacing = 0 };
-            stack.Children.Add(map);
-            this.Content = stack;
-        }
-
-        async void getAktPos()
-        {
-            var posi = await CrossGeolocator.Current.GetLastKnownLocationAsync();
-            // No last known location leaves myPos unchanged.
-            if (posi == null)
-                return;
-            myPos = new Position(posi.Latitude, posi.Longitude);
         }
 
         // liefert die Haltestellen im umkreis von [umkreis] in [suchPos]

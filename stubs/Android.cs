@@ -62,6 +62,7 @@ namespace Android.OS
     public class Bundle { }
 }
 
+// The Droid files import the next three namespaces; one type each lets them compile.
 namespace Android.Runtime
 {
     [AttributeUsage(AttributeTargets.All)]
@@ -96,12 +97,12 @@ namespace Android.Graphics.Drawables.Shapes
 namespace Android.Text.Util
 {
     [Flags]
-    public enum MatchOptions { WebUrls = 1, EmailAddresses = 2, PhoneNumbers = 4, MapAddresses = 8, All = 15 }
+    public enum MatchOptions { All = 15 }
 }
 
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
+    public enum ComplexUnitType { Dip = 1 }
 }
 
 namespace Android.Views
@@ -113,7 +114,6 @@ namespace Android.Views
         public Content.Context Context { get; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
-        public void Draw(Graphics.Canvas canvas) => OnDraw(canvas);
         protected virtual void OnDraw(Graphics.Canvas canvas) { }
     }
 
@@ -126,9 +126,7 @@ namespace Android.Views
         {
             public const int MatchParent = -1;
             public const int WrapContent = -2;
-            public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public int Width { get; }
-            public int Height { get; }
+            public LayoutParams(int width, int height) { }
         }
     }
 }

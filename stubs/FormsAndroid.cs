@@ -85,11 +85,8 @@ namespace Xamarin.Forms
 
             public async Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
             {
-                using (var client = new HttpClient())
-                {
-                    var response = await client.GetAsync(uri, cancellationToken);
-                    return await response.Content.ReadAsStreamAsync();
-                }
+                var response = await new HttpClient().GetAsync(uri, cancellationToken);
+                return await response.Content.ReadAsStreamAsync();
             }
 
             public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
@@ -212,7 +209,7 @@ namespace Xamarin.Forms.Platform.Android
         protected override AView GetCellCore(Cell item, AView convertView, AViewGroup parent, Context context)
         {
             var cell = (TextCell)item;
-            return new BaseCellView(context) { MainText = cell.Text, DetailText = cell.Detail };
+            return new BaseCellView(context) { MainText = cell.Text };
         }
     }
 
@@ -220,7 +217,6 @@ namespace Xamarin.Forms.Platform.Android
     {
         public BaseCellView(Context context) : base(context) { }
         public string MainText { get; set; }
-        public string DetailText { get; set; }
         public Color DefaultMainTextColor { get; private set; } = Color.Default;
         public void SetDefaultMainTextColor(Color color) => DefaultMainTextColor = color;
     }

@@ -65,7 +65,7 @@ namespace Stubs
         }
 
         /// <summary>The page the user sees: the top modal page, else the open side menu, else the detail.</summary>
-        public Page VisiblePage
+        Page VisiblePage
         {
             get
             {

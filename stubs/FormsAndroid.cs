@@ -128,8 +128,6 @@ namespace Xamarin.Forms.Platform.Android
 
         internal Application Application { get; private set; }
 
-        protected override void OnCreate(Bundle bundle) => base.OnCreate(bundle);
-
         protected void LoadApplication(Application application) => Application = application;
     }
 

@@ -120,7 +120,6 @@ namespace Stubs
 
         void Type(string text)
         {
-            Show();
             var search = Find<SearchBar>(VisiblePage).FirstOrDefault();
             if (search != null) search.Text = text;
             else if (focused != null) focused.Text = text;

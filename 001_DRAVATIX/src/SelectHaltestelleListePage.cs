@@ -79,8 +79,8 @@ namespace DRAVATIX
                 HeightRequest = 30,
                 ItemsSource = Haltestellen
             };
-            // ItemSelected also fires when the selection is cleared, so SelectedItem may be null
-            // on that call.
+            // ItemSelected also fires when the selection is cleared; that call, with SelectedItem
+            // null, takes no stop.
             HaltestellenListe.ItemSelected += (sender, e) => this.OnButtonButtonHaltestelleUebernehmenClicked(sender, e);
 
             Suche.Focus();
@@ -98,9 +98,9 @@ namespace DRAVATIX
             };
         } 
 
-        protected override void OnAppearing()
+        protected override async void OnAppearing()
         {
-            Task.Delay(500);
+            await Task.Delay(500);
             Suche.Focus();
             base.OnAppearing();
         }
@@ -125,6 +125,7 @@ namespace DRAVATIX
         /// </summary>
         async void OnButtonButtonHaltestelleUebernehmenClicked(object sender, EventArgs e)
         {
+            if (HaltestellenListe.SelectedItem == null) { return; }
             if (startZiel == "Start")
             {
                 Global.startHaltestelle = HaltestellenListe.SelectedItem.ToString();

@@ -1,4 +1,5 @@
 using System.Linq;
+using Xamarin.Forms;
 using Xunit;
 
 namespace DRAVATIX.Tests
@@ -24,6 +25,22 @@ namespace DRAVATIX.Tests
             // The bundled prices are 0.5 per ticket type plus 0.75 per zone.
             var prices = Enumerable.Range(1, 13).Select(t => $"{0.5 * t + 1.5:0.00} €".Replace('.', ','));
             Assert.Equal(prices, page.Split('\n').Where(l => l.EndsWith("€")).Select(l => l.Substring(5)));
+        }
+
+        [Fact]
+        public void ClearingThePickersSelectionKeepsThePickedStop()
+        {
+            var screen = Phone.Start();
+            screen.Do("tap 2");
+            var picker = (ContentPage)screen.App.MainPage.Navigation.ModalStack.Single();
+            var list = ((StackLayout)picker.Content).Children.OfType<ListView>().Single();
+            screen.Do("tap Hauptbahnhof");
+
+            // ItemSelected fires again, with no item, when the selection is cleared.
+            list.SelectedItem = null;
+            screen.Do("tap Tarife anzeigen");
+
+            Assert.Contains("Ihre Fahrt von Hauptbahnhof nach ", screen.Show());
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace DecaTec.WebDav
         public Uri Uri { get; set; }
     }
 
-    public class WebDavSession
+    public class WebDavSession : IDisposable
     {
         static readonly XNamespace Dav = "DAV:";
         readonly HttpClient client;
@@ -48,6 +48,8 @@ namespace DecaTec.WebDav
                 .Select(uri => new WebDavSessionItem { Uri = uri, Name = Uri.UnescapeDataString(uri.AbsolutePath.TrimEnd('/').Split('/').Last()) })
                 .ToList();
         }
+
+        public void Dispose() => client.Dispose();
 
         public async Task<bool> DownloadFileAsync(Uri uri, Stream localStream)
         {

@@ -103,7 +103,7 @@ namespace DRAVATIX.Droid
                 }
 
                 NetworkCredential credentials = new NetworkCredential(Resources.Strings.strRemoteUser, Resources.Strings.strRemotePwd);
-                WebDavSession webDavSession = new WebDavSession(Resources.Strings.strUrlRemote, credentials, false);
+                using WebDavSession webDavSession = new WebDavSession(Resources.Strings.strUrlRemote, credentials, false);
 
                 WebDavSessionItem dbItem = null;
                 IList<WebDavSessionItem> list = await webDavSession.ListAsync(Resources.Strings.strRemotDir, UriKind.Relative);
@@ -127,12 +127,16 @@ namespace DRAVATIX.Droid
                 {//neue Datenbank holen
                     if (dbItem != null)
                     {
-                        using (FileStream stream = File.Create(dbPath))
+                        // Downloaded beside the live database, which is replaced only once the
+                        // download is complete; an open connection keeps reading the old file.
+                        string downloadPath = dbPath + ".download";
+                        using (FileStream stream = File.Create(downloadPath))
                         {
                             await webDavSession.DownloadFileAsync(dbItem.Uri, stream);
                         }
-                        // Written only after the download completes; if the download throws, the
-                        // old version stays and the next start tries again.
+                        File.Replace(downloadPath, dbPath, null);
+                        // Written only after the database is replaced; if the download throws, the
+                        // old database and version stay and the next start tries again.
                         using (StreamWriter outputFile = new StreamWriter(localVersionFile))
                         {
                             await outputFile.WriteAsync(remoteVersion.ToString());

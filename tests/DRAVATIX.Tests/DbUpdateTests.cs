@@ -1,8 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using DRAVATIX.Resources;
 using SQLite;
 using Xunit;
@@ -90,6 +94,52 @@ namespace DRAVATIX.Tests
 
             Assert.Contains("  5. 9,90 €\n", page);
             Assert.Contains(". Tarif-DB-Version: 2\n", page);
+        }
+
+        [Fact]
+        public void ADownloadThatBreaksOffLeavesTheDatabaseAlone()
+        {
+            var home = Phone.NewHome();
+            var database = File.ReadAllBytes(Bundled);
+            // rclone can't break a download off, so a listener serves version 2 and half the database.
+            using (var server = new HttpListener())
+            {
+                server.Prefixes.Add(Strings.strUrlRemote);
+                server.Start();
+                Task.Run(() =>
+                {
+                    while (true)
+                    {
+                        var context = server.GetContext();
+                        var response = context.Response;
+                        if (context.Request.HttpMethod == "PROPFIND")
+                        {
+                            response.StatusCode = 207;
+                            var hrefs = string.Concat(new[] { "", Strings.strDBname, Strings.strVersionsDatei }
+                                .Select(name => $"<response><href>/{Strings.strRemotDir}/{name}</href></response>"));
+                            Send(response, $"<?xml version=\"1.0\"?><multistatus xmlns=\"DAV:\">{hrefs}</multistatus>");
+                        }
+                        else if (context.Request.Url.AbsolutePath.EndsWith(Strings.strVersionsDatei)) Send(response, "2");
+                        else
+                        {
+                            response.ContentLength64 = database.Length;
+                            response.OutputStream.Write(database, 0, database.Length / 2);
+                            response.Abort();
+                        }
+                    }
+                });
+                StartApp(home, "quit\n");
+            }
+
+            Assert.Equal("1", File.ReadAllText(Path.Combine(home, "dbversion.txt")));
+            Assert.Equal(database, File.ReadAllBytes(Path.Combine(home, "dravatix.db")));
+        }
+
+        static void Send(HttpListenerResponse response, string text)
+        {
+            var bytes = Encoding.UTF8.GetBytes(text);
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
         }
 
         [Theory]

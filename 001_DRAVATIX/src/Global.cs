@@ -144,7 +144,7 @@ namespace DRAVATIX
 
 		// ======================================================================
 		// Definition Ergebnisbox Grid style
-		public static Style ErgebnisBoxGridtyle = new Style(typeof(Grid))
+		public static Style ErgebnisBoxGridStyle = new Style(typeof(Grid))
 		{
 			Setters =
 			{

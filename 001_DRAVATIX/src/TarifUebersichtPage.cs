@@ -95,7 +95,7 @@ namespace DRAVATIX
             };
 
             Grid grdEinzel = new Grid();
-            grdEinzel.Style = Global.ErgebnisBoxGridtyle;
+            grdEinzel.Style = Global.ErgebnisBoxGridStyle;
             grdEinzel.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             // Names take the remaining width and prices get a fixed 120-unit column, so prices
             // line up across all boxes.
@@ -131,7 +131,7 @@ namespace DRAVATIX
             };
 
             Grid grdEinzelEak = new Grid();
-            grdEinzelEak.Style = Global.ErgebnisBoxGridtyle;
+            grdEinzelEak.Style = Global.ErgebnisBoxGridStyle;
             grdEinzelEak.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grdEinzelEak.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             grdEinzelEak.Children.Add(this.getTarifLabel("Erwachsene\nnicht übertragbar"), 0, 0);
@@ -168,7 +168,7 @@ namespace DRAVATIX
             };
 
             Grid grdEinzelBc = new Grid();
-            grdEinzelBc.Style = Global.ErgebnisBoxGridtyle;
+            grdEinzelBc.Style = Global.ErgebnisBoxGridStyle;
             grdEinzelBc.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grdEinzelBc.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             grdEinzelBc.Children.Add(this.getTarifLabel("Erwachsene\nnicht übertragbar"), 0, 0);
@@ -202,7 +202,7 @@ namespace DRAVATIX
             };
 
             Grid grdTenner = new Grid();
-            grdTenner.Style = Global.ErgebnisBoxGridtyle;
+            grdTenner.Style = Global.ErgebnisBoxGridStyle;
             grdTenner.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grdTenner.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             // A blank label keeps the two-column layout for boxes with a single price and no
@@ -235,7 +235,7 @@ namespace DRAVATIX
             };
 
             Grid grdAusb = new Grid();
-            grdAusb.Style = Global.ErgebnisBoxGridtyle;
+            grdAusb.Style = Global.ErgebnisBoxGridStyle;
             grdAusb.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grdAusb.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             grdAusb.Children.Add(this.getTarifLabel("Schülerwochenkarte\nnicht übertragbar"), 0, 0);
@@ -269,7 +269,7 @@ namespace DRAVATIX
             };
 
             Grid grdJeder = new Grid();
-            grdJeder.Style = Global.ErgebnisBoxGridtyle;
+            grdJeder.Style = Global.ErgebnisBoxGridStyle;
             grdJeder.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grdJeder.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             grdJeder.Children.Add(this.getTarifLabel("Variokarte 7 Tage\nnicht übertragbar"), 0, 0);
@@ -305,7 +305,7 @@ namespace DRAVATIX
             };
 
             Grid grdFamilie = new Grid();
-            grdFamilie.Style = Global.ErgebnisBoxGridtyle;
+            grdFamilie.Style = Global.ErgebnisBoxGridStyle;
             grdFamilie.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grdFamilie.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             grdFamilie.Children.Add(this.getTarifLabel(" "), 0, 0);

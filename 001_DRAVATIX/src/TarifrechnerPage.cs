@@ -76,9 +76,8 @@ namespace DRAVATIX
                     Placeholder = "Bitte hier eingeben...",
                  Text = Global.startHaltestelle
              };
-                // Focusing the entry opens the stop picker instead of allowing free typing; the
-                // handler is named TextChanged but is attached to Focused.
-                StartBoxEntry.Focused += StartBoxEntry_TextChanged;
+                // Focusing the entry opens the stop picker instead of allowing free typing.
+                StartBoxEntry.Focused += StartBoxEntry_Focused;
 
                     ZielBoxEntry = new Entry()
                     {
@@ -87,7 +86,7 @@ namespace DRAVATIX
                      Text = Global.zielHaltestelle
                 };
                 // Same as the start entry, but the picker is opened for the destination.
-                ZielBoxEntry.Focused += ZielBoxEntry_TextChanged;
+                ZielBoxEntry.Focused += ZielBoxEntry_Focused;
 
                 // Zwischenabstand
                 var spaceLabel = new Label()
@@ -99,13 +98,13 @@ namespace DRAVATIX
                     HeightRequest = 30
                 };
 
-                var FrechnerAnzeigeButton = new Button
+                var TarifeAnzeigenButton = new Button
                 {
                     Text = "   Tarife anzeigen   ",
                     Style = Global.ButtonStyle
                 };
 
-                FrechnerAnzeigeButton.Clicked += OnButtonTarifeAnzeigenClicked;
+                TarifeAnzeigenButton.Clicked += OnButtonTarifeAnzeigenClicked;
 
                 var bottomSpacer = new Label()
                 {
@@ -132,13 +131,13 @@ namespace DRAVATIX
                         ZielBoxEntry,
 
                         spaceLabel2,
-                        FrechnerAnzeigeButton,
+                        TarifeAnzeigenButton,
                         bottomSpacer
                     }
 
                 };
 
-                Grid commandStack = new Grid
+                Grid backgroundGrid = new Grid
                 {
                     RowDefinitions =
                         {
@@ -150,19 +149,18 @@ namespace DRAVATIX
                         }
                 };
 
-                commandStack.Children.Add(imgBackground, 0, 0);
+                backgroundGrid.Children.Add(imgBackground, 0, 0);
                 // Both children share cell 0,0, so the form is drawn over the background image;
                 // the order of adding sets which lies on top.
-                commandStack.Children.Add(vStackLayout, 0, 0);
+                backgroundGrid.Children.Add(vStackLayout, 0, 0);
 
-                var _scrollView = new ScrollView { Content = commandStack };
-                this.Content = _scrollView;
-                _scrollView.Focus();
+                var scrollView = new ScrollView { Content = backgroundGrid };
+                this.Content = scrollView;
+                scrollView.Focus();
 
 		    }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
 
@@ -203,14 +201,14 @@ namespace DRAVATIX
 	    /// <summary>
 	    /// Runs each time the entry gains focus, so every tap pushes a new modal picker.
 	    /// </summary>
-	    private async void StartBoxEntry_TextChanged(object sender, EventArgs e)
+	    private async void StartBoxEntry_Focused(object sender, EventArgs e)
 	    {
             var popUpStart = new SelectHaltestelleListePage("Start");
             await Navigation.PushModalAsync(popUpStart);
 
         }
 
-	    private async void ZielBoxEntry_TextChanged(object sender, EventArgs e)
+	    private async void ZielBoxEntry_Focused(object sender, EventArgs e)
 	    {
             var popUpZiel = new SelectHaltestelleListePage("Ziel");
             await Navigation.PushModalAsync(popUpZiel);

@@ -81,7 +81,7 @@ namespace DRAVATIX
             };
             // ItemSelected also fires when the selection is cleared; that call, with SelectedItem
             // null, takes no stop.
-            HaltestellenListe.ItemSelected += (sender, e) => this.OnButtonButtonHaltestelleUebernehmenClicked(sender, e);
+            HaltestellenListe.ItemSelected += (sender, e) => this.HaltestellenListe_ItemSelected(sender, e);
 
             Suche.Focus();
 
@@ -123,7 +123,7 @@ namespace DRAVATIX
         /// Uses SelectedItem from the list rather than the event args; the page is popped as soon
         /// as one item is chosen.
         /// </summary>
-        async void OnButtonButtonHaltestelleUebernehmenClicked(object sender, EventArgs e)
+        async void HaltestellenListe_ItemSelected(object sender, EventArgs e)
         {
             if (HaltestellenListe.SelectedItem == null) { return; }
             if (startZiel == "Start")

@@ -84,7 +84,6 @@ namespace DRAVATIX
             {
                 double distanzGrenze = umkreis * 1000; // Abstand in Meter
                 List<Data.clHaltestellen> allHst = Global.DB.getAllHaltestellen();
-                int i = 0;
 
                 double sUBreite = suchPos.Latitude;
                 double sULaenge = suchPos.Longitude;
@@ -97,9 +96,7 @@ namespace DRAVATIX
                     {
                         erg.Add(akt);
                     }
-
-                    i++;
-                };
+                }
                 return erg;
             }
             catch(Exception)

@@ -11,8 +11,7 @@ namespace DRAVATIX
       /// </summary>
       public static string FormatResourceString(string originalString)
       {
-          var newString = originalString.Replace("<br>", "\n");
-          return newString;
+          return originalString.Replace("<br>", "\n");
       }
 // Checkt ob der String ein Datum ist
       public static bool isDateTime(string wert)
@@ -23,7 +22,7 @@ namespace DRAVATIX
           // date.
           try
           {
-              var test = Convert.ToDateTime(wert);
+              Convert.ToDateTime(wert);
 
 
               return true;
@@ -46,15 +45,14 @@ namespace DRAVATIX
           {
               // Null converts to 0 and counts as an integer; overflow or a non-numeric value
               // returns false.
-              var test = Convert.ToInt32(wert);
+              Convert.ToInt32(wert);
 
 
               return true;
 
           }
-          catch (Exception e)
+          catch (Exception)
           {
-              e.ToString();
               return false;
           }
       }

@@ -36,20 +36,13 @@ namespace DRAVATIX
 		}
 
         /// <summary>
-        /// Returns the stop rows sorted by name. The name list built alongside is not returned.
+        /// Returns the stop rows sorted by name.
         /// </summary>
         public List<HaltestellenName> getAllHaltestellenNamen()
 		{
 			try
 			{
-				List<string> namen = new List<string>();
-                List<HaltestellenName> namenTabelle = conn.Query<HaltestellenName>("SELECT haltestellenname FROM haltestellen ORDER BY haltestellenname; ");
-				foreach(HaltestellenName haltestelleName in namenTabelle)
-				{
-					namen.Add(haltestelleName.haltestellenName);
-				}
-
-				return namenTabelle;
+                return conn.Query<HaltestellenName>("SELECT haltestellenname FROM haltestellen ORDER BY haltestellenname; ");
 			}
 			catch(Exception e)
 			{
@@ -86,9 +79,7 @@ namespace DRAVATIX
         {
             try
             {
-                List<clHaltestellen> haltestellen = conn.Query<clHaltestellen>("SELECT * FROM haltestellen ORDER BY haltestellenname; ");
-                
-                return haltestellen;
+                return conn.Query<clHaltestellen>("SELECT * FROM haltestellen ORDER BY haltestellenname; ");
             }
             catch (Exception e)
             {

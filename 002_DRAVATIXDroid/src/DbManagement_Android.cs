@@ -23,7 +23,6 @@ namespace DRAVATIX.Droid
 
         public DbManagement_Android()
         {
-            dbPath = string.Empty;
             string personal = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             dbPath = Path.Combine(personal, Resources.Strings.strDBname); // Documents folder
             localVersionFile = Path.Combine(personal, Resources.Strings.strVersionsDatei); // Documents folder
@@ -70,7 +69,7 @@ namespace DRAVATIX.Droid
                         bw.Write(buffer, 0, length);
                     }
                 }
-            }  // localVersion
+            }
 
             // Written only together with the asset copy, so a fresh install starts at version 1.
             using (StreamWriter outputFile = new StreamWriter(localVersionFile))

@@ -25,7 +25,7 @@ namespace DRAVATIX.Droid
         protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
         {
             base.OnElementChanged(e);
-            var view = (HyperLinkLabel)Element;
+            var view = Element;
             // Element is null when the renderer is detached, and then no TextView is built.
             if (view == null)
             {

@@ -71,9 +71,6 @@ namespace DRAVATIX
             // text.
             Suche.TextChanged += (s, e) => this.SearchBar_TextChanged(s, e);
 
-            var DataTmplt = new DataTemplate(typeof(TextCell));
-            DataTmplt.SetValue(TextCell.TextColorProperty, Color.Black);
-                        
             HaltestellenListe = new ListView
             {
                 HeightRequest = 30,

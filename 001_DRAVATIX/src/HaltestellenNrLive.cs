@@ -7,7 +7,6 @@ namespace DRAVATIX
 	/// </summary>
 	public class HaltestellenNrLive
 	{
-		[Column("haltestellennrlive")]
-		public string haltestellenNr { get; set; }
+		public string haltestellenNrLive { get; set; }
 	}
 }

@@ -284,7 +284,7 @@ namespace DRAVATIX
                 List<HaltestellenNrLive> liste = conn.Query<HaltestellenNrLive>("SELECT haltestellennrlive FROM Haltestellen WHERE haltestellenname=?;", haltestellenName);
 				if(liste.Count > 0)
 				{
-					id = liste[0].haltestellenNr;
+					id = liste[0].haltestellenNrLive;
 				}
 
 				return id;

@@ -36,7 +36,7 @@ namespace DRAVATIX
 
             // Number of fare zones between the two chosen stops; every price lookup below uses
             // this count.
-            int countVon = Global.DB.getAnzahlWaben(Global.startHaltestelle, Global.zielHaltestelle);
+            int anzahlWaben = Global.DB.getAnzahlWaben(Global.startHaltestelle, Global.zielHaltestelle);
 
             FormattedString formattedText = new FormattedString();
             formattedText.Spans.Add(new Span { Text = "Ihre Fahrt von " });
@@ -45,7 +45,7 @@ namespace DRAVATIX
             formattedText.Spans.Add(new Span { Text = Global.zielHaltestelle, FontAttributes = FontAttributes.Bold, FontSize = 18 });
             // The zone count sits in its own bold span so it stands out inside the sentence.
             formattedText.Spans.Add(new Span { Text = " ergab nachfolgende Tarife. Gemäß Wabenplan wurden für diese Fahrt " });
-            formattedText.Spans.Add(new Span { Text = countVon.ToString() + " Waben", FontAttributes = FontAttributes.Bold, FontSize = 18 });
+            formattedText.Spans.Add(new Span { Text = anzahlWaben.ToString() + " Waben", FontAttributes = FontAttributes.Bold, FontSize = 18 });
             formattedText.Spans.Add(new Span { Text = " ermittelt." });
 
             // Slots 0 and 1 hold the result header and text; each later pair is a ticket-type
@@ -104,8 +104,8 @@ namespace DRAVATIX
             grdEinzel.Children.Add(this.getTarifLabel ("Kinder / Senioren"), 0, 1);
             // The first argument of getTarifPreis is a ticket-type id. Rows must match the label
             // rows: id 1 goes with adults in row 0 and id 2 with children and seniors in row 1.
-            grdEinzel.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(1, countVon)), 1, 0);
-            grdEinzel.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(2, countVon)), 1, 1);
+            grdEinzel.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(1, anzahlWaben)), 1, 0);
+            grdEinzel.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(2, anzahlWaben)), 1, 1);
 
             InfoBox[3] = new ContentView()
             {
@@ -138,8 +138,8 @@ namespace DRAVATIX
             grdEinzelEak.Children.Add(this.getTarifLabel("Senioren\nnicht übertragbar"), 0, 1);
             // Ids 3 and 4 are the honorary-volunteer-card fares, in the same row order as the
             // labels above.
-            grdEinzelEak.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(3, countVon)), 1, 0);
-            grdEinzelEak.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(4, countVon)), 1, 1);
+            grdEinzelEak.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(3, anzahlWaben)), 1, 0);
+            grdEinzelEak.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(4, anzahlWaben)), 1, 1);
 
             InfoBox[5] = new ContentView()
             {
@@ -174,8 +174,8 @@ namespace DRAVATIX
             grdEinzelBc.Children.Add(this.getTarifLabel("Erwachsene\nnicht übertragbar"), 0, 0);
             grdEinzelBc.Children.Add(this.getTarifLabel("Kinder / Senioren\nnicht übertragbar"), 0, 1);
             // Ids 5 and 6 are the BahnCard fares.
-            grdEinzelBc.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(5, countVon)), 1, 0);
-            grdEinzelBc.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(6, countVon)), 1, 1);
+            grdEinzelBc.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(5, anzahlWaben)), 1, 0);
+            grdEinzelBc.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(6, anzahlWaben)), 1, 1);
 
             InfoBox[7] = new ContentView()
             {
@@ -208,7 +208,7 @@ namespace DRAVATIX
             // A blank label keeps the two-column layout for boxes with a single price and no
             // sub-type name; the 10-ride ticket uses id 7.
             grdTenner.Children.Add(this.getTarifLabel(" "), 0, 0);
-            grdTenner.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(7, countVon)), 1, 0);
+            grdTenner.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(7, anzahlWaben)), 1, 0);
 
             InfoBox[9] = new ContentView()
             {
@@ -241,8 +241,8 @@ namespace DRAVATIX
             grdAusb.Children.Add(this.getTarifLabel("Schülerwochenkarte\nnicht übertragbar"), 0, 0);
             grdAusb.Children.Add(this.getTarifLabel("Schülermonatskarte\nnicht übertragbar"), 0, 1);
             // Ids 8 and 9 are the weekly and monthly school tickets.
-            grdAusb.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(8, countVon)), 1, 0);
-            grdAusb.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(9, countVon)), 1, 1);
+            grdAusb.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(8, anzahlWaben)), 1, 0);
+            grdAusb.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(9, anzahlWaben)), 1, 1);
 
             InfoBox[11] = new ContentView()
             {
@@ -276,9 +276,9 @@ namespace DRAVATIX
             grdJeder.Children.Add(this.getTarifLabel("Variokarte 31 Tage\nnicht übertragbar"), 0, 1);
             // This grid has three rows, so ids 10 to 12 fill rows 0 to 2 in label order.
             grdJeder.Children.Add(this.getTarifLabel("Stammkunden-Abo\nübertragbar (monatlich)"), 0, 2);
-            grdJeder.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(10, countVon)), 1, 0);
-            grdJeder.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(11, countVon)), 1, 1);
-            grdJeder.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(12, countVon)), 1, 2);
+            grdJeder.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(10, anzahlWaben)), 1, 0);
+            grdJeder.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(11, anzahlWaben)), 1, 1);
+            grdJeder.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(12, anzahlWaben)), 1, 2);
 
             InfoBox[13] = new ContentView()
             {
@@ -310,7 +310,7 @@ namespace DRAVATIX
             grdFamilie.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(120, GridUnitType.Absolute) });
             grdFamilie.Children.Add(this.getTarifLabel(" "), 0, 0);
             // The family day ticket uses id 13 and has one row like the 10-ride ticket.
-            grdFamilie.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(13, countVon)), 1, 0);
+            grdFamilie.Children.Add(this.getPreisLabel(Global.DB.getTarifPreis(13, anzahlWaben)), 1, 0);
 
             InfoBox[15] = new ContentView()
             {
